@@ -1,10 +1,4 @@
-using Avalonia;
-using Avalonia.Controls;
-using Avalonia.Input;
-using Avalonia.Interactivity;
-using Avalonia.Reactive;
 using Avalonia.ReactiveUI;
-using ReactiveUI;
 using EllieHub.ViewModels.Controls;
 
 namespace EllieHub.Views.Controls;

@@ -1,5 +1,3 @@
-using Avalonia;
-using Avalonia.Controls;
 using Avalonia.ReactiveUI;
 using EllieHub.ViewModels.Windows;
 
